@@ -1,6 +1,10 @@
 using System;
 using System.Windows;
 using Microsoft.Phone.InteropServices;
+using OddtAttributes;
+
+// the menu entry of this app itself, which its own menu leaves out
+[assembly: OddtMenuItem("Example library", "/MainPage.xaml", 0, true)]
 
 namespace ExampleLibrary
 {
