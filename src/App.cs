@@ -1,4 +1,3 @@
-using System;
 using System.Windows;
 using Microsoft.Phone.InteropServices;
 using OddtAttributes;
@@ -14,7 +13,12 @@ namespace ExampleLibrary
         public App()
         {
             // register the native COM DLL; MainPage reads the status to tell whether it worked
-            Resources["OddtComStatus"] = ComBridge.RegisterComDll("OddtSampleCom.dll", Guid.Empty);
+            uint status = ComBridge.RegisterComDll("OddtSampleCom.dll", typeof(OddtSampleCom).GUID);
+            Resources["OddtComStatus"] = status;
+            if (status == 0)
+            {
+                Resources["OddtCom"] = new OddtSampleCom();
+            }
         }
     }
 }

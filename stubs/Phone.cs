@@ -183,9 +183,12 @@ namespace Microsoft.Phone.InteropServices
 {
     public static class ComBridge
     {
+        // whether the phone is the emulator, where no native DLL registers; the start or a test sets it
+        public static bool IsEmulator;
+
         public static uint RegisterComDll(string componentDllName, Guid classId)
         {
-            return 0;
+            return IsEmulator ? 0x80004005 : 0;
         }
     }
 }

@@ -1,10 +1,13 @@
 // Stand-in for the phone's shell: deploys the parts beside the program, starts App, opens MainPage,
-// and taps what the command line names ("button1", "MainListBox=N"), printing the page each time.
+// and taps what the command line names ("button1", "MainListBox=N"), printing the page each time;
+// "--emulator" starts it as the emulator.
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
+using Microsoft.Phone.InteropServices;
 
 namespace ExampleLibrary
 {
@@ -16,10 +19,11 @@ namespace ExampleLibrary
             {
                 Deployment.Current.Parts.Add(new AssemblyPart { Source = Path.GetFileName(file) });
             }
+            ComBridge.IsEmulator = args.Contains("--emulator");
             new App();
             MainPage page = new MainPage();
             Print(page);
-            foreach (string argument in args)
+            foreach (string argument in args.Where(argument => argument != "--emulator"))
             {
                 Console.WriteLine("> " + argument);
                 string[] tap = argument.Split('=');

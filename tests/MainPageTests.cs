@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Windows;
 using System.Windows.Controls;
+using Microsoft.Phone.InteropServices;
 using OddtAttributes;
 using Xunit;
 
@@ -27,9 +29,10 @@ namespace ExampleLibrary.Tests
             return library;
         }
 
-        // starts the app as the phone does, with these parts deployed
-        static MainPage Start(params string[] parts)
+        // starts the app as the phone or the emulator does, with these parts deployed
+        static MainPage Start(bool emulator, params string[] parts)
         {
+            ComBridge.IsEmulator = emulator;
             Deployment.Current.Parts.Clear();
             foreach (string part in parts)
             {
@@ -42,14 +45,14 @@ namespace ExampleLibrary.Tests
         [Fact]
         public void MenuListsLoadedLibrariesButSelfEnabledFirstByPriority()
         {
-            ListBox menu = (ListBox)Start("Lib3", "Missing", "Lib1", "ExampleLibrary", "Lib2").FindName("MainListBox");
+            ListBox menu = (ListBox)Start(false, "Lib3", "Missing", "Lib1", "ExampleLibrary", "Lib2").FindName("MainListBox");
             Assert.Equal(new[] { "Lib2", "Lib3", "Lib1" }, ((IEnumerable<OddtMenuItem>)menu.DataContext).Select(item => item.Title));
         }
 
         [Fact]
         public void TapOpensAnEnabledEntryOnly()
         {
-            MainPage page = Start("Lib1", "Lib2");
+            MainPage page = Start(false, "Lib1", "Lib2");
             ListBox menu = (ListBox)page.FindName("MainListBox");
             menu.SelectedIndex = 1;
             Assert.Null(page.NavigationService.Source);
@@ -59,12 +62,39 @@ namespace ExampleLibrary.Tests
             Assert.Equal(-1, menu.SelectedIndex);
         }
 
-        [Fact]
-        public void RebootWithoutComObjectShowsTheFailure()
+        // taps the button and returns what the app printed meanwhile
+        static string Tap(MainPage page, string button)
         {
-            MainPage page = Start();
-            ((Button)page.FindName("button2")).OnClick();
-            Assert.Contains("NullReferenceException", ((TextBox)page.FindName("textBox1")).Text);
+            StringWriter output = new StringWriter();
+            Console.SetOut(output);
+            ((Button)page.FindName(button)).OnClick();
+            return output.ToString();
+        }
+
+        [Fact]
+        public void GetInfoShowsDriverInfoAndStartsTimer()
+        {
+            MainPage page = Start(false);
+            Assert.Contains("Timer started", Tap(page, "button1"));
+            Assert.StartsWith(Environment.MachineName, ((TextBox)page.FindName("textBox1")).Text);
+        }
+
+        [Fact]
+        public void RebootShowsMessageThenReboots()
+        {
+            Assert.Matches("^Device will reboot\\s+Device reboots", Tap(Start(false), "button2"));
+        }
+
+        [Fact]
+        public void EmulatorDisablesGetInfoAndShowsRebootFailure()
+        {
+            MainPage page = Start(true);
+            TextBox textBox1 = (TextBox)page.FindName("textBox1");
+            Assert.StartsWith("COM DLL registration failed", textBox1.Text);
+            Tap(page, "button1");
+            Assert.StartsWith("COM DLL registration failed", textBox1.Text);
+            Tap(page, "button2");
+            Assert.Contains("NullReferenceException", textBox1.Text);
         }
     }
 }
