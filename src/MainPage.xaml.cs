@@ -114,7 +114,7 @@ namespace ExampleLibrary
             // many characters it may write.
             oddtCom.GetDriverInfo(String.Empty, outString, outString.Capacity);
 
-            textBox1.Text = ((outString ?? (object)"")).ToString();
+            textBox1.Text = outString.ToString();
 
             oddtCom.StartTimer();
         }
@@ -136,7 +136,7 @@ namespace ExampleLibrary
             {
                 // Failures of the cast or the reboot call are shown in the text box instead of
                 // propagating.
-                textBox1.Text = ((ex ?? (object)"")).ToString();
+                textBox1.Text = ex.ToString();
             }
         }
     }
