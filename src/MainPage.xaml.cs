@@ -67,17 +67,14 @@ namespace ExampleLibrary
         private void PrioritizeMenuItems()
         {
             //Sort by Priority: 1st element in the list should be the one which we are going to display first
-            IEnumerable<OddtMenuItem> sortedMenuItems =
-                oddtMenuItems.OrderBy(oddtMenuItem => oddtMenuItem.Priority);
-            oddtMenuItems = sortedMenuItems.ToList();
+            oddtMenuItems = oddtMenuItems.OrderBy(oddtMenuItem => oddtMenuItem.Priority).ToList();
 
             //Sort based on if it is enabled: Even if it is a lower Priority item, if a higher priority item's IsEnable is false,
             //we will display the higher priority item at bottom
-            var listItems = oddtMenuItems.OrderByDescending(oddtMenuItem => oddtMenuItem.IsEnabled);
             // The second sort must run after the priority sort: LINQ OrderBy is stable, so enabled
             // entries come first while keeping their priority order within each group. Example:
             // priorities 1 (disabled), 2, 3 give 2, 3, 1.
-            oddtMenuItems = listItems.ToList();
+            oddtMenuItems = oddtMenuItems.OrderByDescending(oddtMenuItem => oddtMenuItem.IsEnabled).ToList();
         }
 
         private void MainListBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
